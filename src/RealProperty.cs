@@ -1,0 +1,248 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Xml;
+using BelneLia.Hydraulics.AHResources;
+
+namespace BelneLia.Hydraulics.Data
+{
+    /// <summary>
+    /// Holds a double with optional bounds; any field equal to EMPTY (-32767.0) counts as not set.
+    /// </summary>
+    [ClassInterface(ClassInterfaceType.None)]
+    [Guid("D82C9EE8-AB53-48BA-A7A0-827A18D9A60E")]
+    public class RealProperty : Property, IRealProperty, System.Xml.Serialization.IXmlSerializable
+    {
+        private double _lBound;
+        private double _uBound;
+        private double _value;
+        private double _defaultValue;
+
+        public event ValueChangeHandler AfterValueChanged;
+
+        public RealProperty() : base(PropertyType.Real)
+        {
+            _value = EMPTY;
+            _defaultValue = EMPTY;
+            _lBound = EMPTY;
+            _uBound = EMPTY;
+        }
+
+        public RealProperty(double Value, double DefaultValue, double LowBound, double UpperBound)
+            : base(PropertyType.Real)
+        {
+            _value = Value;
+            _defaultValue = DefaultValue;
+            _lBound = LowBound;
+            _uBound = UpperBound;
+
+            // A bound is ignored while it equals EMPTY, so a range starting at exactly -32767
+            // cannot be enforced.
+            if (_lBound != EMPTY)
+            {
+                if (_value < _lBound)
+                {
+                    // These constructor exceptions carry no old value, so GetOriginalValue returns
+                    // 0.
+                    throw new OutOfBoundsException(AHResources.Resources.ValueTooLow);
+                }
+            }
+
+            if (_uBound != EMPTY)
+            {
+                if (_value > _uBound)
+                {
+                    throw new OutOfBoundsException(AHResources.Resources.ValueTooHigh);
+                }
+            }
+
+            if (_lBound != EMPTY)
+            {
+                if (_defaultValue < _lBound)
+                {
+                    throw new OutOfBoundsException(AHResources.Resources.DefaultValueTooLow);
+                }
+            }
+
+            if (_uBound != EMPTY)
+            {
+                if (_defaultValue > _uBound)
+                {
+                    throw new OutOfBoundsException(AHResources.Resources.DefaultValueTooHigh);
+                }
+            }
+
+        }
+
+        public RealProperty(double Value, double DefaultValue) : base(PropertyType.Real)
+        {
+            _value = Value;
+            _defaultValue = DefaultValue;
+            _lBound = EMPTY;
+            _uBound = EMPTY;
+        }
+
+        public RealProperty(double Value) : base(PropertyType.Real)
+        {
+            _value = Value;
+            _defaultValue = EMPTY;
+            _lBound = EMPTY;
+            _uBound = EMPTY;
+        }
+        public double DefaultValue
+        {
+            get
+            {
+                return _defaultValue;
+            }
+            set
+            {
+                double oldvalue = _defaultValue;
+                // The new default is stored before it is checked, so an out-of-range default
+                // remains after the exception.
+                _defaultValue = value;
+                if (_lBound != EMPTY)
+                {
+                    if (_defaultValue < _lBound)
+                    {
+                        throw new OutOfBoundsException(AHResources.Resources.DefaultValueTooLow, oldvalue);
+                    }
+                }
+                if (_uBound != EMPTY)
+                {
+                    if (_defaultValue > _uBound)
+                    {
+                        throw new OutOfBoundsException(AHResources.Resources.DefaultValueTooHigh, oldvalue);
+                    }
+                }
+
+            }
+        }
+
+        public double LBound
+        {
+            get
+            {
+                return _lBound;
+            }
+            set
+            {
+                double oldvalue = _lBound;
+                _lBound = value;
+                if (_uBound != EMPTY)
+                {
+                    if (_lBound > _uBound)
+                    {
+                        throw new OutOfBoundsException(AHResources.Resources.LowerBoundGTUpperBound, oldvalue);
+                    }
+                }
+            }
+        }
+
+
+        public double UBound
+        {
+            get
+            {
+                return _uBound;
+            }
+            set
+            {
+                double oldvalue = _uBound;
+                _uBound = value;
+                if (_lBound != EMPTY)
+                {
+                    if (_uBound < _lBound)
+                    {
+                        throw new OutOfBoundsException(AHResources.Resources.UpperBoundLTLowerBound, oldvalue);
+                    }
+                }
+            }
+        }
+
+        public double Value
+        {
+            get
+            {
+                return _value;
+            }
+            set
+            {
+                double oldvalue = _value;
+                // Exact equality with EMPTY clears the value and sets State to None without
+                // checking bounds.
+                if (value == EMPTY)
+                {
+                    State = ValueState.None;
+                }
+                else
+                {
+                    // Bounds are inclusive: a value equal to LBound or UBound is accepted.
+                    if (_lBound != EMPTY)
+                    {
+                        if (value < _lBound)
+                        {
+                            throw new OutOfBoundsException(Resources.ValueTooLow, oldvalue);
+                        }
+                    }
+                    if (_uBound != EMPTY)
+                    {
+                        if (value > _uBound)
+                        {
+                            throw new OutOfBoundsException(Resources.ValueTooHigh, oldvalue);
+                        }
+                    }
+                }
+                _value = value;
+                // Handlers get the previous double; setting an equal value raises no event.
+                if (oldvalue != _value)
+                {
+                    AfterValueChanged?.Invoke(this, oldvalue);
+                }
+            }
+        }
+
+        public void WriteXml(XmlWriter writer)
+        {
+            base.WriteXml(writer);
+            // Unlike IntegerProperty, no DefaultValue element is written.
+            if (_value == EMPTY)
+            {
+                writer.WriteElementString("Value", "Not Set");
+            }
+            else
+            {
+                // double.ToString uses the current culture, so the decimal separator depends on
+                // the machine, for example 1.5 or 1,5.
+                writer.WriteElementString("Value", _value.ToString());
+            }
+
+            if (_lBound == EMPTY)
+            {
+                writer.WriteElementString("LowerBound", "Not Set");
+            }
+            else
+            {
+                writer.WriteElementString("LowerBound", _lBound.ToString());
+            }
+
+            if (_uBound == EMPTY)
+            {
+                writer.WriteElementString("UpperBound", "Not Set");
+            }
+            else
+            {
+                writer.WriteElementString("UpperBound", _uBound.ToString());
+            }
+        }
+
+        public System.Xml.Schema.XmlSchema GetSchema()
+        {
+            return null;
+        }
+        public void ReadXml(XmlReader reader)
+        {
+
+        }
+        public static readonly double EMPTY = -32767d;
+    }
+}
