@@ -7,7 +7,7 @@ namespace BelneLia.Hydraulics.Data
 	/// With no class interface, COM clients reach these members only through IProperties.
 	/// </summary>
 	[Guid("BC617A3B-364B-4BF9-BADE-B5B5C5AEBB2B"),ClassInterface(ClassInterfaceType.None)]
-	public class Properties : CollectionBase, IProperties
+	public class Properties : CollectionBase, IEnumerable, IProperties
 	{
 		public Properties()
 		{
