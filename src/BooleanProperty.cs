@@ -20,21 +20,17 @@ namespace BelneLia.Hydraulics.Data
         /// </summary>
         public static readonly int EMPTY = -32767;
 
-        /// <summary>
-        /// The parameterless constructors do not call Property(PropertyType), so Type keeps the
-        /// enum's first member, Enumeration.
-        /// </summary>
-        public BooleanProperty()
+        public BooleanProperty() : base(PropertyType.Boolean)
         {
             _value = false;
             _defaultValue = false;
         }
-        public BooleanProperty(bool Value, bool DefaultValue)
+        public BooleanProperty(bool Value, bool DefaultValue) : base(PropertyType.Boolean)
         {
             _value = Value;
             _defaultValue = DefaultValue;
         }
-        public BooleanProperty(bool Value)
+        public BooleanProperty(bool Value) : base(PropertyType.Boolean)
         {
             _value = Value;
             _defaultValue = false;

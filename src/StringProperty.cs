@@ -16,21 +16,17 @@ namespace BelneLia.Hydraulics.Data
         private string _defaultValue;
 
         public static readonly string EMPTY = "";
-        /// <summary>
-        /// Only the one-argument constructor sets the type to String; the others leave it as
-        /// Enumeration.
-        /// </summary>
-        public StringProperty()
+        public StringProperty() : base(PropertyType.String)
         {
             _value = EMPTY;
             _defaultValue = EMPTY;
         }
-        public StringProperty(string Value, string DefaultValue)
+        public StringProperty(string Value, string DefaultValue) : base(PropertyType.String)
         {
             _value = Value;
             _defaultValue = DefaultValue;
         }
-        public StringProperty(string Value)
+        public StringProperty(string Value) : base(PropertyType.String)
         {
             _value = Value;
             _defaultValue = StringProperty.EMPTY;

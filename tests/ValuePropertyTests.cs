@@ -60,6 +60,15 @@ namespace BelneLia.Hydraulics.Data.Tests
         }
 
         [Fact]
+        public void BooleanAndStringConstructorsReportTheirOwnType()
+        {
+            Assert.All(new[] { new BooleanProperty(), new BooleanProperty(true), new BooleanProperty(true, false) },
+                property => Assert.Equal(PropertyType.Boolean, property.Type));
+            Assert.All(new[] { new StringProperty(), new StringProperty("a"), new StringProperty("a", "b") },
+                property => Assert.Equal(PropertyType.String, property.Type));
+        }
+
+        [Fact]
         public void ConstructorsRefuseValueOrDefaultOutsideBounds()
         {
             Assert.Equal("Value is less than the low bound.",
