@@ -285,8 +285,7 @@ namespace BelneLia.Hydraulics.Data
 
         public void WriteXml(XmlWriter writer)
         {
-            // Unlike the other property types, this does not write the base Description, Category
-            // and ValueState elements.
+            base.WriteXml(writer);
             EnumList.WriteXml(writer);
             if (_value == EMPTY)
             {

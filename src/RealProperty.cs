@@ -204,7 +204,6 @@ namespace BelneLia.Hydraulics.Data
         public void WriteXml(XmlWriter writer)
         {
             base.WriteXml(writer);
-            // Unlike IntegerProperty, no DefaultValue element is written.
             if (_value == EMPTY)
             {
                 writer.WriteElementString("Value", "Not Set");
@@ -232,6 +231,15 @@ namespace BelneLia.Hydraulics.Data
             else
             {
                 writer.WriteElementString("UpperBound", _uBound.ToString());
+            }
+
+            if (_defaultValue == EMPTY)
+            {
+                writer.WriteElementString("DefaultValue", "Not Set");
+            }
+            else
+            {
+                writer.WriteElementString("DefaultValue", _defaultValue.ToString());
             }
         }
 

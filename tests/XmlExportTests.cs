@@ -38,6 +38,9 @@ namespace BelneLia.Hydraulics.Data.Tests
             Assert.Equal("10", (string)written[0].Element("UpperBound"));
             Assert.Equal("1", (string)written[0].Element("DefaultValue"));
             Assert.Equal("3", (string)written[1].Element("Value"));
+            Assert.Equal("2", (string)written[1].Element("DefaultValue"));
+            Assert.Equal("Standard", (string)written[2].Element("Category"));
+            Assert.Equal("None", (string)written[2].Element("ValueState"));
             Assert.Equal("Steel", (string)written[2].Element("OptionList").Element("Option_1"));
             Assert.Equal("1", (string)written[2].Element("SelecetedOption"));
             Assert.Equal("True", (string)written[3].Element("Value"));
