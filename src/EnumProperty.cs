@@ -45,11 +45,11 @@ namespace BelneLia.Hydraulics.Data
             // The list is stored by reference, so later changes to the caller's EnumValues change
             // which values this property accepts.
             _enumValues = enumValues;
+            _defaultValue = EMPTY;
             // A null enumValues throws NullReferenceException here rather than
             // OutOfBoundsException.
             if (enumValues.Contains(Value))
             {
-                // This constructor leaves _defaultValue at 0, which need not be on the list.
                 _value = Value;
             }
             else
@@ -140,7 +140,7 @@ namespace BelneLia.Hydraulics.Data
                 }
                 else
                 {
-                    throw new OutOfBoundsException(AHResources.Resources.ValueOutOfBoundsEnum, oldvalue);
+                    throw new OutOfBoundsException(AHResources.Resources.DefaultValueOutOfBoundsEnum, oldvalue);
                 }
             }
         }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Xml.Serialization;
 using BelneLia.Hydraulics.Data;
 using Xunit;
 
@@ -46,6 +48,30 @@ namespace BelneLia.Hydraulics.Data.Tests
             Assert.Throws<IndexOutOfRangeException>(() => material.EnumNameAt(3));
             Assert.Throws<IndexOutOfRangeException>(() => material.EnumValueAt(3));
             Assert.Equal(-1, new EnumProperty().ValueOffset());
+        }
+
+        [Fact]
+        public void TwoArgumentConstructorLeavesTheDefaultEmpty()
+        {
+            EnumProperty material = new EnumProperty(Materials(), 2);
+            StringWriter text = new StringWriter();
+            new XmlSerializer(typeof(Properties)).Serialize(text, new Properties { material });
+
+            Assert.Equal(EnumProperty.EMPTY, material.DefaultValue);
+            Assert.Contains("<DefaultOption>Not Set</DefaultOption>", text.ToString());
+        }
+
+        [Fact]
+        public void RefusedDefaultCarriesTheDefaultsMessageAndOriginalValue()
+        {
+            EnumProperty material = new EnumProperty(Materials(), 1, 2);
+
+            OutOfBoundsException refused = Assert.Throws<OutOfBoundsException>(() => material.DefaultValue = 4);
+            refused.GetOriginalValue(out long kept);
+
+            Assert.Equal("Default value is not on the enumerated list.", refused.Message);
+            Assert.Equal(2, kept);
+            Assert.Equal(2, material.DefaultValue);
         }
 
         [Fact]
