@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Xml.Serialization;
+using System.Xml.Linq;
 using BelneLia.Hydraulics.Data;
 using Xunit;
 
@@ -54,11 +53,11 @@ namespace BelneLia.Hydraulics.Data.Tests
         public void TwoArgumentConstructorLeavesTheDefaultEmpty()
         {
             EnumProperty material = new EnumProperty(Materials(), 2);
-            StringWriter text = new StringWriter();
-            new XmlSerializer(typeof(Properties)).Serialize(text, new Properties { material });
+
+            XElement written = XmlExportTests.Export(new Properties { material })[0];
 
             Assert.Equal(EnumProperty.EMPTY, material.DefaultValue);
-            Assert.Contains("<DefaultOption>Not Set</DefaultOption>", text.ToString());
+            Assert.Equal("Not Set", (string)written.Element("DefaultOption"));
         }
 
         [Fact]

@@ -9,7 +9,7 @@ namespace BelneLia.Hydraulics.Data.Tests
 {
     public class XmlExportTests
     {
-        private static XElement[] Export(Properties model)
+        internal static XElement[] Export(Properties model)
         {
             StringWriter text = new StringWriter();
             new XmlSerializer(typeof(Properties)).Serialize(text, model);
