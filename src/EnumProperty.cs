@@ -372,9 +372,12 @@ namespace BelneLia.Hydraulics.Data
         }
         public void ReadXml(XmlReader reader)
         {
-            // Reads past the wrapper element first, then expects an OptionList element inside it.
+            // Reads past the wrapper element first, then expects an OptionList element inside it;
+            // both end elements are read at the end.
             reader.ReadStartElement();
             reader.MoveToContent();
+            // An empty list is written as <OptionList />, which has no end element of its own.
+            bool emptyList = reader.IsEmptyElement;
             reader.ReadStartElement("OptionList");
             reader.MoveToContent();
             while (reader.NodeType != XmlNodeType.EndElement)
@@ -394,6 +397,10 @@ namespace BelneLia.Hydraulics.Data
                 }
 
                 reader.MoveToContent();
+            }
+            if (!emptyList)
+            {
+                reader.ReadEndElement();
             }
             reader.ReadEndElement();
         }

@@ -55,15 +55,18 @@ namespace BelneLia.Hydraulics.Data.Tests
             EnumValues materials = new EnumValues();
             materials.Add(1, "Steel");
             materials.Add(3, "Plastic");
-            XmlSerializer serializer = new XmlSerializer(typeof(EnumValues));
+            XmlSerializer serializer = new XmlSerializer(typeof(EnumValues[]));
             StringWriter text = new StringWriter();
 
-            serializer.Serialize(text, materials);
-            EnumValues read = (EnumValues)serializer.Deserialize(new StringReader(text.ToString()));
+            serializer.Serialize(text, new EnumValues[] { materials, new EnumValues(), materials });
+            EnumValues[] read = (EnumValues[])serializer.Deserialize(new StringReader(text.ToString()));
 
-            Assert.Equal(2, read.Count);
-            Assert.Equal("Steel", read[1]);
-            Assert.Equal("Plastic", read[3]);
+            Assert.Equal(3, read.Length);
+            Assert.Equal(2, read[0].Count);
+            Assert.Equal("Steel", read[0][1]);
+            Assert.Equal("Plastic", read[0][3]);
+            Assert.Empty(read[1]);
+            Assert.Equal("Plastic", read[2][3]);
         }
     }
 }
