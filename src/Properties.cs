@@ -36,9 +36,9 @@ namespace BelneLia.Hydraulics.Data
 		public static Properties operator+(Properties LHS, Properties RHS)
 		{
 			// Temp refers to LHS itself, so LHS is extended in place and returned; no new
-			// collection is made.
+			// collection is made. RHS's count is taken first, so LHS + LHS ends.
 			Properties Temp = LHS;
-			for(int Index = 0; Index < RHS.Count; Index ++)
+			for(int Index = 0, RHSCount = RHS.Count; Index < RHSCount; Index ++)
 			{
 				Temp.Add(RHS[Index]);
 			}

@@ -28,6 +28,7 @@ namespace BelneLia.Hydraulics.Data.Tests
             object dispatched = null;
             joined.GetIDispatch(2, ref dispatched);
             joined.Remove(0);
+            Properties doubled = more + more;
 
             Assert.Same(model, joined);
             Assert.Equal(new Property[] { pumps, flow, open }, seen);
@@ -36,6 +37,7 @@ namespace BelneLia.Hydraulics.Data.Tests
             Assert.Same(flow, joined[0]);
             Assert.Same(open, joined.GetItem(1));
             Assert.Same(open, joined.GetObject(1));
+            Assert.Equal(2, doubled.Count);
         }
 
         [Fact]
