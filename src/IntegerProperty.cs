@@ -1,5 +1,6 @@
 using BelneLia.Hydraulics.AHResources;
 using System;
+using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Xml;
 
@@ -33,9 +34,9 @@ namespace BelneLia.Hydraulics.Data
             _lBound = LowBound;
             _uBound = UpperBound;
 
-            // Each bound is checked only when set, so a value equal to EMPTY would fail against a
-            // low bound above -32767.
-            if (_lBound != EMPTY)
+            // Each bound is checked only when set, and a value equal to EMPTY is unset, as in the
+            // Value setter, so it is not checked.
+            if (_lBound != EMPTY && _value != EMPTY)
             {
                 if (_value < _lBound)
                 {
@@ -97,23 +98,23 @@ namespace BelneLia.Hydraulics.Data
             set
             {
                 int oldvalue = _defaultValue;
-                // The new default is stored before it is checked, so after an exception it stays
-                // in place; the old value is only carried in the exception.
-                _defaultValue = value;
+                // The new default is checked before it is stored, so after an exception the old
+                // one stays in place and is also carried in the exception.
                 if (_lBound != EMPTY)
                 {
-                    if (_defaultValue < _lBound)
+                    if (value < _lBound)
                     {
                         throw new OutOfBoundsException(AHResources.Resources.DefaultValueTooLow, oldvalue);
                     }
                 }
                 if (_uBound != EMPTY)
                 {
-                    if (_defaultValue > _uBound)
+                    if (value > _uBound)
                     {
                         throw new OutOfBoundsException(AHResources.Resources.DefaultValueTooHigh, oldvalue);
                     }
                 }
+                _defaultValue = value;
 
             }
         }
@@ -171,16 +172,16 @@ namespace BelneLia.Hydraulics.Data
             set
             {
                 double oldvalue = _lBound;
-                // The new bound is stored before the comparison, so after an exception it remains
-                // in place.
-                _lBound = value;
+                // The new bound is compared before it is stored, so after an exception the old
+                // one remains in place.
                 if (_uBound != EMPTY)
                 {
-                    if (_lBound > _uBound)
+                    if (value > _uBound)
                     {
                         throw new OutOfBoundsException(Resources.LowerBoundGTUpperBound, oldvalue);
                     }
                 }
+                _lBound = value;
 
             }
         }
@@ -194,15 +195,15 @@ namespace BelneLia.Hydraulics.Data
             set
             {
                 double oldvalue = _uBound;
-                // Same order as LBound: the rejected upper bound stays stored after the exception.
-                _uBound = value;
+                // Same order as LBound: a rejected upper bound is not stored.
                 if (_lBound != EMPTY)
                 {
-                    if (_uBound < _lBound)
+                    if (value < _lBound)
                     {
                         throw new OutOfBoundsException(Resources.UpperBoundLTLowerBound, oldvalue);
                     }
                 }
+                _uBound = value;
             }
         }
 
@@ -238,7 +239,7 @@ namespace BelneLia.Hydraulics.Data
             }
             else
             {
-                writer.WriteElementString("LowerBound", _lBound.ToString());
+                writer.WriteElementString("LowerBound", _lBound.ToString(CultureInfo.InvariantCulture));
             }
 
             if (_uBound == EMPTY)
@@ -247,7 +248,7 @@ namespace BelneLia.Hydraulics.Data
             }
             else
             {
-                writer.WriteElementString("UpperBound", _uBound.ToString());
+                writer.WriteElementString("UpperBound", _uBound.ToString(CultureInfo.InvariantCulture));
             }
 
             if (_defaultValue == EMPTY)

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Xml;
 using BelneLia.Hydraulics.AHResources;
@@ -36,8 +37,8 @@ namespace BelneLia.Hydraulics.Data
             _uBound = UpperBound;
 
             // A bound is ignored while it equals EMPTY, so a range starting at exactly -32767
-            // cannot be enforced.
-            if (_lBound != EMPTY)
+            // cannot be enforced. A value equal to EMPTY is unset and is not checked.
+            if (_lBound != EMPTY && _value != EMPTY)
             {
                 if (_value < _lBound)
                 {
@@ -97,23 +98,23 @@ namespace BelneLia.Hydraulics.Data
             set
             {
                 double oldvalue = _defaultValue;
-                // The new default is stored before it is checked, so an out-of-range default
-                // remains after the exception.
-                _defaultValue = value;
+                // The new default is checked before it is stored, so an out-of-range default
+                // leaves the old one in place.
                 if (_lBound != EMPTY)
                 {
-                    if (_defaultValue < _lBound)
+                    if (value < _lBound)
                     {
                         throw new OutOfBoundsException(AHResources.Resources.DefaultValueTooLow, oldvalue);
                     }
                 }
                 if (_uBound != EMPTY)
                 {
-                    if (_defaultValue > _uBound)
+                    if (value > _uBound)
                     {
                         throw new OutOfBoundsException(AHResources.Resources.DefaultValueTooHigh, oldvalue);
                     }
                 }
+                _defaultValue = value;
 
             }
         }
@@ -127,14 +128,14 @@ namespace BelneLia.Hydraulics.Data
             set
             {
                 double oldvalue = _lBound;
-                _lBound = value;
                 if (_uBound != EMPTY)
                 {
-                    if (_lBound > _uBound)
+                    if (value > _uBound)
                     {
                         throw new OutOfBoundsException(AHResources.Resources.LowerBoundGTUpperBound, oldvalue);
                     }
                 }
+                _lBound = value;
             }
         }
 
@@ -148,14 +149,14 @@ namespace BelneLia.Hydraulics.Data
             set
             {
                 double oldvalue = _uBound;
-                _uBound = value;
                 if (_lBound != EMPTY)
                 {
-                    if (_uBound < _lBound)
+                    if (value < _lBound)
                     {
                         throw new OutOfBoundsException(AHResources.Resources.UpperBoundLTLowerBound, oldvalue);
                     }
                 }
+                _uBound = value;
             }
         }
 
@@ -210,9 +211,9 @@ namespace BelneLia.Hydraulics.Data
             }
             else
             {
-                // double.ToString uses the current culture, so the decimal separator depends on
-                // the machine, for example 1.5 or 1,5.
-                writer.WriteElementString("Value", _value.ToString());
+                // Doubles are written in the invariant culture, so the decimal separator is always
+                // a point, for example 1.5, whatever the machine.
+                writer.WriteElementString("Value", _value.ToString(CultureInfo.InvariantCulture));
             }
 
             if (_lBound == EMPTY)
@@ -221,7 +222,7 @@ namespace BelneLia.Hydraulics.Data
             }
             else
             {
-                writer.WriteElementString("LowerBound", _lBound.ToString());
+                writer.WriteElementString("LowerBound", _lBound.ToString(CultureInfo.InvariantCulture));
             }
 
             if (_uBound == EMPTY)
@@ -230,7 +231,7 @@ namespace BelneLia.Hydraulics.Data
             }
             else
             {
-                writer.WriteElementString("UpperBound", _uBound.ToString());
+                writer.WriteElementString("UpperBound", _uBound.ToString(CultureInfo.InvariantCulture));
             }
 
             if (_defaultValue == EMPTY)
@@ -239,7 +240,7 @@ namespace BelneLia.Hydraulics.Data
             }
             else
             {
-                writer.WriteElementString("DefaultValue", _defaultValue.ToString());
+                writer.WriteElementString("DefaultValue", _defaultValue.ToString(CultureInfo.InvariantCulture));
             }
         }
 

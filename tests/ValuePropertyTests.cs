@@ -89,11 +89,14 @@ namespace BelneLia.Hydraulics.Data.Tests
             IntegerProperty pumps = new IntegerProperty(2, 1, 0, 10);
             OutOfBoundsException lower = Assert.Throws<OutOfBoundsException>(() => pumps.LBound = 12);
             lower.GetOriginalValue(out double oldLower);
+            Assert.Throws<OutOfBoundsException>(() => pumps.UBound = -1);
+            Assert.Throws<OutOfBoundsException>(() => pumps.DefaultValue = 11);
             RealProperty flow = new RealProperty(1.5, 1.0, 0.5, 20.0);
             OutOfBoundsException upper = Assert.Throws<OutOfBoundsException>(() => flow.UBound = 0.25);
             upper.GetOriginalValue(out double oldUpper);
             OutOfBoundsException defaultValue = Assert.Throws<OutOfBoundsException>(() => flow.DefaultValue = 0.25);
             defaultValue.GetOriginalValue(out double oldDefault);
+            Assert.Throws<OutOfBoundsException>(() => flow.LBound = 25.0);
 
             Assert.Equal("Low bound is greater than the upper bound.", lower.Message);
             Assert.Equal(0, oldLower);
@@ -101,6 +104,8 @@ namespace BelneLia.Hydraulics.Data.Tests
             Assert.Equal(20.0, oldUpper);
             Assert.Equal("Default value is less than the low bound.", defaultValue.Message);
             Assert.Equal(1.0, oldDefault);
+            Assert.Equal(new double[] { 0, 10, 1 }, new double[] { pumps.LBound, pumps.UBound, pumps.DefaultValue });
+            Assert.Equal(new double[] { 0.5, 20.0, 1.0 }, new double[] { flow.LBound, flow.UBound, flow.DefaultValue });
         }
     }
 }
