@@ -6,7 +6,7 @@ namespace BelneLia.Hydraulics.Data
 {
     /// <summary>
     /// Raised when a value, default or bound falls outside what the property allows; the setters
-    /// raise it before storing the new value in some classes and after in others.
+    /// raise it before storing the new value, so the old one stays in place.
     /// </summary>
     [Guid("9D012A0A-8C0F-4B07-A868-B6E5BC79A01E")]
     public class OutOfBoundsException : ApplicationException
