@@ -30,7 +30,6 @@ namespace BelneLia.Hydraulics.Data
         {
             _value = Value;
             _defaultValue = StringProperty.EMPTY;
-            _propertyType = PropertyType.String;
         }
         public string DefaultValue
         {
