@@ -197,11 +197,11 @@ namespace BelneLia.Hydraulics.Data
             // or insertion order.
             if (position < _enumValues.Count)
             {
-                foreach (DictionaryEntry value in _enumValues)
+                foreach (DictionaryEntry entry in _enumValues)
                 {
                     if (count == position)
                     {
-                        name = (string)value.Value;
+                        name = (string)entry.Value;
                         break;
                     }
                     count++;
@@ -224,11 +224,11 @@ namespace BelneLia.Hydraulics.Data
             uint count = 0;
             if (position < _enumValues.Count)
             {
-                foreach (DictionaryEntry key in _enumValues)
+                foreach (DictionaryEntry entry in _enumValues)
                 {
                     if (count == position)
                     {
-                        value = (int)key.Key;
+                        value = (int)entry.Key;
                         break;
                     }
                     count++;
@@ -267,9 +267,9 @@ namespace BelneLia.Hydraulics.Data
         {
             // Returns -1 when the current value, such as EMPTY, is not a key on the list.
             int offset = 0;
-            foreach (DictionaryEntry de in _enumValues)
+            foreach (DictionaryEntry entry in _enumValues)
             {
-                if ((int)de.Key == _value)
+                if ((int)entry.Key == _value)
                 {
                     return offset;
                 }
@@ -357,11 +357,11 @@ namespace BelneLia.Hydraulics.Data
         {
 
             writer.WriteStartElement("OptionList");
-            foreach (DictionaryEntry value in this.Dictionary)
+            foreach (DictionaryEntry entry in this.Dictionary)
             {
                 // Each option is written as an element named "Option_" plus its key, for example
                 // key 3 gives <Option_3>.
-                writer.WriteElementString("Option_" + value.Key.ToString(), value.Value.ToString());
+                writer.WriteElementString("Option_" + entry.Key.ToString(), entry.Value.ToString());
             }
             writer.WriteEndElement();
         }
